@@ -1,0 +1,7 @@
+using System;
+using SoftWareInfo;
+
+foreach (String text in args)
+{
+    Console.WriteLine(new CheckInfo().GetSerialNumber(text));
+}
