@@ -24,8 +24,9 @@ namespace System.Management
                 })),
             "Win32_PhysicalMedia" => new(Directory.GetFileSystemEntries("/sys/block").Order(StringComparer.Ordinal)
                 .Select(d => new[] { "serial", "device/serial" }.Select(f => Path.Combine(d, f)).FirstOrDefault(File.Exists))
-                .Where(f => f != null && File.ReadAllText(f).Trim() != "")
-                .Select(f => new ManagementObject { ["SerialNumber"] = File.ReadAllText(f) })),
+                .Select(f => f == null ? null : File.ReadAllText(f))
+                .Where(s => !String.IsNullOrWhiteSpace(s))
+                .Select(s => new ManagementObject { ["SerialNumber"] = s })),
             _ => throw new NotSupportedException(name),
         };
     }
