@@ -17,7 +17,7 @@ namespace SoftWareInfo
             // is an empty string.
             foreach (ManagementObject MyObject in MyCollection)
             {
-                if ((bool)MyObject["IPEnabled"] == true)
+                if ((bool)MyObject["IPEnabled"])
                 {//如果网口已经启用，则获取网口的名字和mac地址
                     SerialNumber =   MyObject["MacAddress"].ToString().Trim();
                     break;
@@ -64,9 +64,7 @@ namespace SoftWareInfo
 
         private String Encrypt(String SerialNumber)
         {
-            String tmp = "SHA1";
-
-            System.Security.Cryptography.HashAlgorithm myHash = System.Security.Cryptography.HashAlgorithm.Create(tmp);
+            System.Security.Cryptography.HashAlgorithm myHash = System.Security.Cryptography.HashAlgorithm.Create("SHA1");
             // Encoding.Default follows the machine's code page, so non-ASCII input can hash
             // differently on other systems.
             byte[] tp = System.Text.Encoding.Default.GetBytes(SerialNumber);
