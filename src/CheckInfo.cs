@@ -67,28 +67,28 @@ namespace SoftWareInfo
             System.Security.Cryptography.HashAlgorithm myHash = System.Security.Cryptography.HashAlgorithm.Create("SHA1");
             // Encoding.Default follows the machine's code page, so non-ASCII input can hash
             // differently on other systems.
-            byte[] tp = System.Text.Encoding.Default.GetBytes(SerialNumber);
-            byte[] Serial_Byte = myHash.ComputeHash(tp);
+            byte[] bytes = System.Text.Encoding.Default.GetBytes(SerialNumber);
+            byte[] Serial_Byte = myHash.ComputeHash(bytes);
 
             String SerialNumber1 = BitConverter.ToString(Serial_Byte);
-            string[] tp_1 = SerialNumber1.Split('-');
-            string  OK="";
-            // SHA1 gives 20 bytes, so aa is 5 and each of the four groups joins 5 uppercase hex
-            // pairs into 10 characters.
-            int    aa = Serial_Byte.Length/4;
+            string[] pairs = SerialNumber1.Split('-');
+            string  result="";
+            // SHA1 gives 20 bytes, so groupLength is 5 and each of the four groups joins 5 uppercase
+            // hex pairs into 10 characters.
+            int    groupLength = Serial_Byte.Length/4;
             for (int k=0; k<4; k++)
             {
-                string tp1 = "";
-                for (int ii=0; ii<aa; ii++)
+                string group = "";
+                for (int ii=0; ii<groupLength; ii++)
                 {
-                    tp1+=tp_1[aa * k +ii];
+                    group+=pairs[groupLength * k +ii];
                 }
-                OK+=(tp1+"-");
+                result+=(group+"-");
             }
             // Drops the trailing dash, giving 4 groups of 10 characters joined by 3 dashes, 43
             // characters in all.
-            OK=OK.Substring(0,OK.Length-1);
-            return OK;
+            result=result.Substring(0,result.Length-1);
+            return result;
         }
 
         private static string getMd5Hash(string input)
